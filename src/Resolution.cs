@@ -408,10 +408,10 @@ namespace KotOR_Settings_Editor
 							{
 								if (!Directory.Exists("Override")) Directory.CreateDirectory("Override");
 								zip.FlattenFoldersOnExtract = true;
-								// Only entries under, for example, "16-by-9\gui.1920x1080\" are
+								// Only entries under, for example, "16-by-9/gui.1920x1080" are
 								// selected. Flattening puts them directly in Override, and with no
 								// matching folder nothing is extracted.
-								foreach (ZipEntry entry in zip.SelectEntries("*", x+"-by-"+y+"\\gui." + ScreenResolution[0] + "x" + ScreenResolution[2] + "\\"))
+								foreach (ZipEntry entry in zip.SelectEntries("*", x+"-by-"+y+"/gui." + ScreenResolution[0] + "x" + ScreenResolution[2]))
 								{
 									entry.Extract(System.Windows.Forms.Application.StartupPath+"\\Override", ExtractExistingFileAction.OverwriteSilently);
 								}
