@@ -1070,7 +1070,7 @@ namespace KotOR_Settings_Editor
                 {
                     ComboGFX.SelectedIndex = 3;
                 }
-                BtnApplyGFXPreset.PerformClick();
+                BtnApplyGFXPreset_Click(BtnApplyGFXPreset, EventArgs.Empty);
                 settings["Options"]["First run"] = "0";
                 SaveConfig(Application.StartupPath + "\\swconfig.ini", settings);
             }

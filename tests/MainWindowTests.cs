@@ -88,12 +88,17 @@ public class MainWindowTests
 	[Fact]
 	public void J5_FirstRunAppliesThePresetOfTheVideoController()
 	{
+		// the preset is applied also while the update question is open
 		Game.Reset(options: "First run=1");
 		System.Environment.SetEnvironmentVariable("VIDEO_CONTROLLERS", "Microsoft Basic Display Adapter;AMD Radeon RX 580");
+		using (UpdateTests.Serve(("updates.txt", System.Text.Encoding.UTF8.GetBytes(UpdateTests.Updates))))
 		using (Window window = new Window())
+		{
 			Assert.Equal(0, window.Get<ComboBox>("ComboGFX").SelectedIndex);
-		Assert.Equal(new[] { "0", "0", "0", "1", "0", "1" }, Preset());
-		Assert.Equal("0", Game.Ini("swconfig.ini")["Options"]["First run"]);
+			Assert.Equal(new[] { "0", "0", "0", "1", "0", "1" }, Preset());
+			Assert.Equal("0", Game.Ini("swconfig.ini")["Options"]["First run"]);
+			Window.Answer("No");
+		}
 
 		// an unknown card applies no preset
 		Game.Reset(options: "First run=1");

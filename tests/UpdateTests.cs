@@ -13,7 +13,12 @@ public class UpdateTests
 	static string Version(string key) => Game.Ini("swconfig.ini")["Versions"][key];
 
 	/// <summary>An update server on loopback: the files it serves, by name.</summary>
-	static HttpListener Serve(params (string name, byte[] body)[] files)
+	internal const string Updates = "Updater|5|2026-12-01|https://updates.example/|update.exe|0|0\n"
+		+ "Application|3|2026-12-01|https://updates.example/|app.zip|0|0\n"
+		+ "Translation|1|2026-12-01|https://updates.example/|translation.zip|0|0\n"
+		+ "ModPack|4|2026-12-01|https://updates.example/|modpack.zip|0|0\n";
+
+	internal static HttpListener Serve(params (string name, byte[] body)[] files)
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
@@ -38,6 +43,9 @@ public class UpdateTests
 			}
 		}) { IsBackground = true }.Start();
 		Environment.SetEnvironmentVariable("UPDATE_SERVER", "http://127.0.0.1:" + port);
+		// it answers before the window opens
+		using (WebClient client = new WebClient())
+			client.DownloadData("http://127.0.0.1:" + port + "/" + files[0].name);
 		return server;
 	}
 
@@ -59,11 +67,7 @@ public class UpdateTests
 	public void J14_UpdatesAtStartFetchTheUpdaterAndUnpackTheModPack()
 	{
 		Game.Reset();
-		string updates = "Updater|5|2026-12-01|https://updates.example/|update.exe|0|0\n"
-			+ "Application|3|2026-12-01|https://updates.example/|app.zip|0|0\n"
-			+ "Translation|1|2026-12-01|https://updates.example/|translation.zip|0|0\n"
-			+ "ModPack|4|2026-12-01|https://updates.example/|modpack.zip|0|0\n";
-		using (HttpListener server = Serve(("updates.txt", Encoding.UTF8.GetBytes(updates)), ("update.exe", Encoding.UTF8.GetBytes("updater v5")), ("modpack.zip", ModPack())))
+		using (HttpListener server = Serve(("updates.txt", Encoding.UTF8.GetBytes(Updates)), ("update.exe", Encoding.UTF8.GetBytes("updater v5")), ("modpack.zip", ModPack())))
 		using (Window window = new Window())
 		{
 			Assert.Contains("обновление модификаций", Window.Answer("Yes"));
