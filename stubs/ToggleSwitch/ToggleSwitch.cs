@@ -58,7 +58,7 @@ namespace JCS
 			Rectangle track = new Rectangle(0, 0, Width - 1, Height - 1);
 			Rectangle knob = new Rectangle(_checked ? Width - Height : 0, 0, Height - 1, Height - 1);
 			Rectangle label = _checked ? new Rectangle(0, 0, Width - Height, Height) : new Rectangle(Height, 0, Width - Height, Height);
-			using (Brush back = new SolidBrush(_checked ? Color.SteelBlue : Color.DimGray))
+			using (Brush back = new SolidBrush(_checked ? Color.SteelBlue : Color.FromArgb(60, 60, 60)))
 				e.Graphics.FillRectangle(back, track);
 			e.Graphics.FillRectangle(Brushes.Silver, knob);
 			e.Graphics.DrawRectangle(Pens.Black, track);
