@@ -17,7 +17,7 @@ site=$(mktemp -d /tmp/kotor-updates.XXXXXX)
 cp "$top"/stubs/update-server/* "$top/stubs/update/bin/Debug/net48/update.exe" "$site/"
 python3 -m http.server "$port" --bind 127.0.0.1 --directory "$site" >/dev/null 2>&1 &
 server=$!
-trap 'kill $server' EXIT
+trap 'kill $server; rm -rf "$site"' EXIT
 echo "game folder: $game"
 cd "$game"
 status=0

@@ -1,8 +1,6 @@
-using KotOR_Settings_Editor.Properties;
 using IniParser;
 using IniParser.Model;
 using System;
-using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
