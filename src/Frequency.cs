@@ -24,10 +24,9 @@ namespace KotOR_Settings_Editor
 		{
 			InitializeComponent();
 
-			// swkotor.ini is read from the current directory, as the Resolution dialog reads it.
 			FileIniDataParser iniparser = new FileIniDataParser();
 			iniparser.Parser.Configuration.AssigmentSpacer = "";
-			data = iniparser.ReadFile("swkotor.ini");
+			data = iniparser.ReadFile(Application.StartupPath+"\\swkotor.ini");
 		}
 
 		private void SaveConfig(string iniName, IniData iniData)

@@ -81,6 +81,7 @@ namespace KotOR_Settings_Editor
             catch
             {
                 MessageBox.Show("Не удаётся открыть файл swconfig.ini!", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                settings = new IniData();
             }
             try
 			{
@@ -132,7 +133,7 @@ namespace KotOR_Settings_Editor
             }
             FileIniDataParser config = new FileIniDataParser();
 			config.Parser.Configuration.AssigmentSpacer = "";
-			data = config.ReadFile("swkotor.ini");
+			data = config.ReadFile(Application.StartupPath + "\\swkotor.ini");
 			try
 			{
 				int tmp = int.Parse(data["Graphics Options"]["Texture Quality"]);
@@ -487,7 +488,7 @@ namespace KotOR_Settings_Editor
                     LastResolutionIndex = 1;
                     ComboScreenResolution.SelectedIndex = 1;
                 }
-                else if (GameWidth == 1280)
+                else if (GameWidth == 1280 && (GameHeight == 960 || GameHeight == 1024))
                 {
                     if(GameHeight == 960)
                     {
@@ -680,7 +681,6 @@ namespace KotOR_Settings_Editor
             {
                 ComboGFX.SelectedIndex = CheckGFXPreset();
             }
-            backgroundUpdateChecker.RunWorkerAsync();
         }
         int CheckGFXPreset()
         {
@@ -1074,6 +1074,7 @@ namespace KotOR_Settings_Editor
                 settings["Options"]["First run"] = "0";
                 SaveConfig(Application.StartupPath + "\\swconfig.ini", settings);
             }
+            backgroundUpdateChecker.RunWorkerAsync();
         }
 
         private void BtnApplyGFXPreset_Click(object sender, EventArgs e)
@@ -1298,7 +1299,7 @@ namespace KotOR_Settings_Editor
                             Invoke(new Action(() =>
                             {
                                 UpdateChanges updateChanges = new UpdateChanges();
-                                updateChanges.ChangesText.Text = File.ReadAllText(changesFile);
+                                updateChanges.ChangesText.Text = File.ReadAllText(Application.StartupPath + "\\" + changesFile);
                                 if (updateChanges.ShowDialog() == DialogResult.OK)
                                 {
                                     settings["Versions"]["Application Version"] = info[1];
@@ -1335,7 +1336,7 @@ namespace KotOR_Settings_Editor
                             Invoke(new Action(() =>
                             {
                                 UpdateChanges updateChanges = new UpdateChanges();
-                                updateChanges.ChangesText.Text = File.ReadAllText(changesFile);
+                                updateChanges.ChangesText.Text = File.ReadAllText(Application.StartupPath + "\\" + changesFile);
                                 if (updateChanges.ShowDialog() == DialogResult.OK)
                                 {
                                     settings["Versions"]["ModPack Version"] = info[1];
@@ -1390,6 +1391,7 @@ namespace KotOR_Settings_Editor
 						ComboScreenResolution.SelectedIndex = LastResolutionIndex;
 					}
 					patched = resolution.patched;
+					resolution.Dispose();
                 }
 				else if (ComboScreenResolution.SelectedIndex == 6)
 				{
@@ -1401,6 +1403,7 @@ namespace KotOR_Settings_Editor
 						ComboScreenResolution.Items[6] = GameWidth.ToString() + " x " + GameHeight.ToString();
 					}
 					patched = resolution.patched;
+					resolution.Dispose();
                 }
 				else
 				{
@@ -1408,7 +1411,7 @@ namespace KotOR_Settings_Editor
 					{
 						if (MessageBox.Show(new Form() { TopMost = true }, "Исполняемый файл модифицирован под нестандартное разрешение. Убрать изменения?", "Откат изменений исполняемого файла", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
 						{
-							using (System.IO.Stream fs = System.IO.File.Open("swkotor.exe", System.IO.FileMode.Open))
+							using (System.IO.Stream fs = System.IO.File.Open(Application.StartupPath + "\\swkotor.exe", System.IO.FileMode.Open))
 							{
 								byte[] NewWidthFOV = BitConverter.GetBytes(15);
 								byte[] NewWidthFOV2 = new byte[1] { NewWidthFOV[0] }; //FOV
@@ -1534,6 +1537,7 @@ namespace KotOR_Settings_Editor
 					{
 						ComboScreenFrequency.SelectedIndex = LastFrequencyIndex;
 					}
+					frequency.Dispose();
 				}
 				else if (ComboScreenFrequency.SelectedIndex == 4)
 				{
@@ -1543,6 +1547,7 @@ namespace KotOR_Settings_Editor
 						RefreshRate = Convert.ToInt32(frequency.data["Graphics Options"]["RefreshRate"]);
 						ComboScreenFrequency.Items[4] = RefreshRate.ToString() + " Гц";
 					}
+					frequency.Dispose();
 				}
 			}
 			catch (Exception ex)

@@ -59,8 +59,8 @@ namespace KotOR_Settings_Editor
 			InitializeComponent();
 
 			#region properties
-			// A read failure is only reported, and settings stays null, so the next block's
-			// fallback AddKey will throw on a null settings.
+			// A read failure is reported, and the dialog goes on with empty settings, to which the
+			// next block's fallback adds its key.
 			try
 			{
 				FileIniDataParser iniparser = new FileIniDataParser();
@@ -70,6 +70,7 @@ namespace KotOR_Settings_Editor
 			catch
 			{
 				MessageBox.Show("Не удаётся открыть файл swconfig.ini!","Ошибка",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				settings = new IniData();
 			}
 			// A missing or non-numeric "Exe patched" value is added as "0", and patched keeps its
 			// default of 0.
@@ -82,11 +83,9 @@ namespace KotOR_Settings_Editor
 				settings["Options"].AddKey("Exe patched","0");
 			}
 			
-			// This is read from the current directory, while other files use StartupPath; both
-			// must point at the game folder.
 			FileIniDataParser iniparser_inst = new FileIniDataParser();
 			iniparser_inst.Parser.Configuration.AssigmentSpacer = "";
-			data = iniparser_inst.ReadFile("swkotor.ini");
+			data = iniparser_inst.ReadFile(Application.StartupPath+"\\swkotor.ini");
 
 			// получить список файлов HRM из конструктора MainForm
 			HRMfiles = mf.HRMfiles;
@@ -105,12 +104,11 @@ namespace KotOR_Settings_Editor
 			toolTip.SetToolTip(this.СheckBoxHRM, sb.ToString());
 			
 			#region polish exe
-			// The exe is opened by relative name after an existence check on StartupPath. If the
-			// four bytes at 0xF8 are not the text "Rich", the alternate offset set is used for
-			// every patch.
+			// If the four bytes at 0xF8 are not the text "Rich", the alternate offset set is used
+			// for every patch.
 			if (File.Exists(Application.StartupPath+"\\swkotor.exe"))
 			{
-				using (Stream stream = File.Open("swkotor.exe", FileMode.Open))
+				using (Stream stream = File.Open(Application.StartupPath+"\\swkotor.exe", FileMode.Open))
 				{
 					byte[] checkPolish = new byte[4];
 					stream.Position = 0x000000F8;
@@ -271,7 +269,7 @@ namespace KotOR_Settings_Editor
 					data["Graphics Options"]["Height"] = ScreenResolution[2];
 					SaveConfig(Application.StartupPath+"\\swkotor.ini",data);
 					
-					using (Stream stream = File.Open("swkotor.exe", FileMode.Open))
+					using (Stream stream = File.Open(Application.StartupPath+"\\swkotor.exe", FileMode.Open))
 					{
 						#region LAA
 						// This overwrites one byte at 0x926. The value is the low byte of 0x2F,
@@ -406,7 +404,7 @@ namespace KotOR_Settings_Editor
 							// распаковать ресурсы с выбранным разрешением HRM
 							using (ZipFile zip = ZipFile.Read(System.Windows.Forms.Application.StartupPath+"\\files\\hrm.dat"))
 							{
-								if (!Directory.Exists("Override")) Directory.CreateDirectory("Override");
+								if (!Directory.Exists(System.Windows.Forms.Application.StartupPath+"\\Override")) Directory.CreateDirectory(System.Windows.Forms.Application.StartupPath+"\\Override");
 								zip.FlattenFoldersOnExtract = true;
 								// Only entries under, for example, "16-by-9/gui.1920x1080" are
 								// selected. Flattening puts them directly in Override, and with no
@@ -453,7 +451,7 @@ namespace KotOR_Settings_Editor
 			if (File.Exists(Application.StartupPath+"\\swkotor.exe"))
 			{
 				#region unpatch exe
-				using (Stream stream = File.Open("swkotor.exe", FileMode.Open))
+				using (Stream stream = File.Open(Application.StartupPath+"\\swkotor.exe", FileMode.Open))
 				{
 					#region unpatch LAA
 					byte[] LAA = BitConverter.GetBytes(0x0F);

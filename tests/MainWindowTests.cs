@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using JCS;
 using Xunit;
@@ -6,7 +8,7 @@ using Xunit;
 public class MainWindowTests
 {
 	[Fact]
-	public void J1_OpenShowsTheIniAndAddsMissingKeys()
+	public async Task J1_OpenShowsTheIniAndAddsMissingKeys()
 	{
 		Game.Reset();
 		using (Window window = new Window())
@@ -25,6 +27,16 @@ public class MainWindowTests
 		Assert.Equal("1", Game.Graphics("V-Sync"));
 		Assert.Equal("1", Game.Graphics("Emitters"));
 		Assert.Equal("1", Game.Ini("swkotor.ini")["Sound Options"]["Environment Effects Streaming"]);
+
+		// started from another folder and with no swconfig.ini: the error shows and the game folder's ini is read
+		Game.Reset();
+		File.Delete(Game.PathOf("swconfig.ini"));
+		Directory.SetCurrentDirectory(Directory.CreateDirectory(Game.PathOf("elsewhere")).FullName);
+		Task<Window> opening = Task.Run(() => new Window());
+		Assert.Contains("swconfig.ini", Window.Answer("OK"));
+		using (Window window = await opening)
+			Assert.Equal(1, window.Get<ComboBox>("ComboScreenResolution").SelectedIndex);
+		Assert.Equal("0", Game.Ini("swconfig.ini")["Options"]["First run"]);
 	}
 
 	[Fact]

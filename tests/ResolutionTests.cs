@@ -63,7 +63,7 @@ public class ResolutionTests
 	}
 
 	[Fact]
-	public void J7_PolishExeTakesTheOtherTableAndAMissingExeChangesNothing()
+	public void J7_PolishExeTakesTheOtherTableAndMissingFilesAreReported()
 	{
 		Game.Reset();
 		WriteExe("MZ..");
@@ -90,6 +90,16 @@ public class ResolutionTests
 		Assert.Equal("1024", Game.Graphics("Width"));
 		Assert.Equal("0", Patched);
 		Assert.False(Directory.Exists(Game.PathOf("Override")));
+
+		// with no swconfig.ini the error shows and the dialog still opens
+		Game.Reset();
+		using (Window window = new Window())
+		{
+			File.Delete(Game.PathOf("swconfig.ini"));
+			window.Pick("ComboScreenResolution", 5);
+			Assert.Contains("swconfig.ini", Window.Answer("OK"));
+			Window.Press(Window.Dialog("Resolution"), "BtnCancel");
+		}
 	}
 
 	static void AssertRestored()
