@@ -250,9 +250,8 @@ namespace KotOR_Settings_Editor
 		}
 
 		/// <summary>
-		/// The INI is saved before the exe is opened, so a failure while patching leaves the new
-		/// size in swkotor.ini while "Exe patched" is not set. Any exception is shown as a bare
-		/// message.
+		/// The INI is saved after the exe is patched, so a failure while patching leaves
+		/// swkotor.ini as it was. Any exception is shown as a bare message.
 		/// </summary>
 		private void BtnOk_Click(object sender, EventArgs e)
 		{
@@ -267,7 +266,6 @@ namespace KotOR_Settings_Editor
 					// смена разрешения экрана в иниднике
 					data["Graphics Options"]["Width"]  = ScreenResolution[0];
 					data["Graphics Options"]["Height"] = ScreenResolution[2];
-					SaveConfig(Application.StartupPath+"\\swkotor.ini",data);
 					
 					using (Stream stream = File.Open(Application.StartupPath+"\\swkotor.exe", FileMode.Open))
 					{
@@ -426,8 +424,9 @@ namespace KotOR_Settings_Editor
 
 					}
 					
-					// The flag is written only after all exe writes and extractions have finished
-					// without throwing.
+					// The new size and the flag are written only after all exe writes and extractions
+					// have finished without throwing.
+					SaveConfig(Application.StartupPath+"\\swkotor.ini",data);
 					settings["Options"]["Exe patched"] = "1";
 					SaveConfig(Application.StartupPath+"\\swconfig.ini",settings);
 					patched = 1;
@@ -444,171 +443,178 @@ namespace KotOR_Settings_Editor
 
 		/// <summary>
 		/// The same offsets as the apply handler are written back with fixed values, whether or not
-		/// each option was applied. This handler has no try/catch, so an I/O error escapes it.
+		/// each option was applied. Any exception is shown as a bare message.
 		/// </summary>
 		private void BtnCancelPatches_Click(object sender, EventArgs e)
 		{
-			if (File.Exists(Application.StartupPath+"\\swkotor.exe"))
+			try
 			{
-				#region unpatch exe
-				using (Stream stream = File.Open(Application.StartupPath+"\\swkotor.exe", FileMode.Open))
+				if (File.Exists(Application.StartupPath+"\\swkotor.exe"))
 				{
-					#region unpatch LAA
-					byte[] LAA = BitConverter.GetBytes(0x0F);
-					byte[] laa = new byte[1];
-					laa[0] = LAA[0];
-					stream.Position = 0x00000926;
-					stream.Write(laa, 0x00000000, laa.Length);
-					#endregion unpatch LAA
-					#region unpatch interface
-					byte[] bWidth640  = BitConverter.GetBytes(640);
-					byte[] bWidth800  = BitConverter.GetBytes(800);
-					byte[] rWidth800  = null;//ширина 800
+					#region unpatch exe
+					using (Stream stream = File.Open(Application.StartupPath+"\\swkotor.exe", FileMode.Open))
+					{
+						#region unpatch LAA
+						byte[] LAA = BitConverter.GetBytes(0x0F);
+						byte[] laa = new byte[1];
+						laa[0] = LAA[0];
+						stream.Position = 0x00000926;
+						stream.Write(laa, 0x00000000, laa.Length);
+						#endregion unpatch LAA
+						#region unpatch interface
+						byte[] bWidth640  = BitConverter.GetBytes(640);
+						byte[] bWidth800  = BitConverter.GetBytes(800);
+						byte[] rWidth800  = null;//ширина 800
 					
-					byte[] bWidth1024 = BitConverter.GetBytes(1024);
-					byte[] rWidth1024 = null;//ширина 1024
+						byte[] bWidth1024 = BitConverter.GetBytes(1024);
+						byte[] rWidth1024 = null;//ширина 1024
 					
-					byte[] bHeight600 = BitConverter.GetBytes(600);
-					byte[] rHeight600 = null;//высота 600
-					byte[] bHeight480 = BitConverter.GetBytes(480);
+						byte[] bHeight600 = BitConverter.GetBytes(600);
+						byte[] rHeight600 = null;//высота 600
+						byte[] bHeight480 = BitConverter.GetBytes(480);
 					
-					// This is the byte restored at the first window offset, where the apply
-					// handler writes 0.
-					byte[] bUseWindow = BitConverter.GetBytes(5);
-					byte[] setUseWindow = new byte[1];//сброс настройки окна
+						// This is the byte restored at the first window offset, where the apply
+						// handler writes 0.
+						byte[] bUseWindow = BitConverter.GetBytes(5);
+						byte[] setUseWindow = new byte[1];//сброс настройки окна
 					
-					// This is the two-byte value restored at the second window offset, where the
-					// apply handler writes two zero bytes.
-					byte[] bMaxWidth  = BitConverter.GetBytes(1600);
-					byte[] rMaxWidth  = null;//длина развёртки
+						// This is the two-byte value restored at the second window offset, where the
+						// apply handler writes two zero bytes.
+						byte[] bMaxWidth  = BitConverter.GetBytes(1600);
+						byte[] rMaxWidth  = null;//длина развёртки
 					
-					rWidth800 = new byte[2];
-					rWidth800[0] = bWidth800[0];
-					rWidth800[1] = bWidth800[1];
-					if (PolishEXE) stream.Position = 0x001F0E25;
-					else           stream.Position = 0x001F0C65;
-					stream.Write(rWidth800, 0x00000000, rWidth800.Length);
+						rWidth800 = new byte[2];
+						rWidth800[0] = bWidth800[0];
+						rWidth800[1] = bWidth800[1];
+						if (PolishEXE) stream.Position = 0x001F0E25;
+						else           stream.Position = 0x001F0C65;
+						stream.Write(rWidth800, 0x00000000, rWidth800.Length);
 					
-					rWidth1024 = new byte[2];
-					rWidth1024[0] = bWidth1024[0];
-					rWidth1024[1] = bWidth1024[1];
-					if (PolishEXE) stream.Position = 0x0028C3A3;
-					else           stream.Position = 0x0028C4E3;
-					stream.Write(rWidth1024, 0x00000000, rWidth1024.Length);
+						rWidth1024 = new byte[2];
+						rWidth1024[0] = bWidth1024[0];
+						rWidth1024[1] = bWidth1024[1];
+						if (PolishEXE) stream.Position = 0x0028C3A3;
+						else           stream.Position = 0x0028C4E3;
+						stream.Write(rWidth1024, 0x00000000, rWidth1024.Length);
 					
-					rHeight600 = new byte[2];
-					rHeight600[0] = bHeight600[0];
-					rHeight600[1] = bHeight600[1];
-					if (PolishEXE) stream.Position = 0x001F0E2F;
-					else           stream.Position = 0x001F0C6F;
-					stream.Write(rHeight600, 0x00000000, rHeight600.Length);
+						rHeight600 = new byte[2];
+						rHeight600[0] = bHeight600[0];
+						rHeight600[1] = bHeight600[1];
+						if (PolishEXE) stream.Position = 0x001F0E2F;
+						else           stream.Position = 0x001F0C6F;
+						stream.Write(rHeight600, 0x00000000, rHeight600.Length);
 					
-					setUseWindow[0] = bUseWindow[0];
-					if (PolishEXE) stream.Position = 0x0028C3B4;
-					else           stream.Position = 0x0028C4F4;
-					stream.Write(setUseWindow, 0x00000000, 1);
+						setUseWindow[0] = bUseWindow[0];
+						if (PolishEXE) stream.Position = 0x0028C3B4;
+						else           stream.Position = 0x0028C4F4;
+						stream.Write(setUseWindow, 0x00000000, 1);
 					
-					rMaxWidth = new byte[2];
-					rMaxWidth[0] = bMaxWidth[0];
-					rMaxWidth[1] = bMaxWidth[1];
-					if (PolishEXE) stream.Position = 0x0028C3BA;
-					else           stream.Position = 0x0028C4FA;
-					stream.Write(rMaxWidth, 0x00000000, rMaxWidth.Length);
-					#endregion unpatch interface
-					#region unpatch movies
-					byte[] rWidth640  = null;
-					byte[] rHeight480 = null;
+						rMaxWidth = new byte[2];
+						rMaxWidth[0] = bMaxWidth[0];
+						rMaxWidth[1] = bMaxWidth[1];
+						if (PolishEXE) stream.Position = 0x0028C3BA;
+						else           stream.Position = 0x0028C4FA;
+						stream.Write(rMaxWidth, 0x00000000, rMaxWidth.Length);
+						#endregion unpatch interface
+						#region unpatch movies
+						byte[] rWidth640  = null;
+						byte[] rHeight480 = null;
 					
-					rWidth640 = new byte[2];
-					rWidth640[0] = bWidth640[0];
-					rWidth640[1] = bWidth640[1];
-					stream.Position = 0x00003D6C;
-					stream.Write(rWidth640, 0x00000000, rWidth640.Length);
-					if (PolishEXE) stream.Position = 0x001F5D3B;
-					else           stream.Position = 0x001F5B3B;
-					stream.Write(rWidth640, 0x00000000, rWidth640.Length);
+						rWidth640 = new byte[2];
+						rWidth640[0] = bWidth640[0];
+						rWidth640[1] = bWidth640[1];
+						stream.Position = 0x00003D6C;
+						stream.Write(rWidth640, 0x00000000, rWidth640.Length);
+						if (PolishEXE) stream.Position = 0x001F5D3B;
+						else           stream.Position = 0x001F5B3B;
+						stream.Write(rWidth640, 0x00000000, rWidth640.Length);
 					
-					rHeight480 = new byte[2];
-					rHeight480[0] = bHeight480[0];
-					rHeight480[1] = bHeight480[1];
-					stream.Position = 0x00003D78;
-					stream.Write(rHeight480, 0x00000000, rHeight480.Length);
-					if (PolishEXE) stream.Position = 0x001F5D43;
-					else           stream.Position = 0x001F5B43;
-					stream.Write(rHeight480, 0x00000000, rHeight480.Length);
-					#endregion unpatch movies
-					#region unpatch HRM
-					byte[] bStarolinePos = BitConverter.GetBytes(64896);
-					byte[] bStarolineScreen = BitConverter.GetBytes(65056);
-					byte[] sLinePos = null;
-					byte[] sLineScreen = null;
+						rHeight480 = new byte[2];
+						rHeight480[0] = bHeight480[0];
+						rHeight480[1] = bHeight480[1];
+						stream.Position = 0x00003D78;
+						stream.Write(rHeight480, 0x00000000, rHeight480.Length);
+						if (PolishEXE) stream.Position = 0x001F5D43;
+						else           stream.Position = 0x001F5B43;
+						stream.Write(rHeight480, 0x00000000, rHeight480.Length);
+						#endregion unpatch movies
+						#region unpatch HRM
+						byte[] bStarolinePos = BitConverter.GetBytes(64896);
+						byte[] bStarolineScreen = BitConverter.GetBytes(65056);
+						byte[] sLinePos = null;
+						byte[] sLineScreen = null;
 					
-					// These are the raw bytes of the restored letterbox float, written back as a
-					// 4-byte int.
-					byte[] bLegacyLetterbox = BitConverter.GetBytes(1054567865);
-					byte[] unScale = null;
+						// These are the raw bytes of the restored letterbox float, written back as a
+						// 4-byte int.
+						byte[] bLegacyLetterbox = BitConverter.GetBytes(1054567865);
+						byte[] unScale = null;
 					
-					if (PolishEXE) stream.Position = 0x0000AB05;
-					else           stream.Position = 0x0000AA65;
-					stream.Write(rWidth640, 0x00000000, rWidth640.Length);
-					if (PolishEXE) stream.Position = 0x0000AB25;
-					else           stream.Position = 0x0000AA85;
-					stream.Write(rHeight480, 0x00000000, rHeight480.Length);
+						if (PolishEXE) stream.Position = 0x0000AB05;
+						else           stream.Position = 0x0000AA65;
+						stream.Write(rWidth640, 0x00000000, rWidth640.Length);
+						if (PolishEXE) stream.Position = 0x0000AB25;
+						else           stream.Position = 0x0000AA85;
+						stream.Write(rHeight480, 0x00000000, rHeight480.Length);
 					
-					sLinePos = new byte[2];
-					sLinePos[0] = bStarolinePos[0];
-					sLinePos[1] = bStarolinePos[1];
-					if (PolishEXE) stream.Position = 0x0000B7B7;
-					else           stream.Position = 0x0000B6C7;
-					stream.Write(sLinePos, 0x00000000, sLinePos.Length);
-					if (PolishEXE) stream.Position = 0x0000BB5C;
-					else           stream.Position = 0x0000BA6C;
-					stream.Write(sLinePos, 0x00000000, sLinePos.Length);
+						sLinePos = new byte[2];
+						sLinePos[0] = bStarolinePos[0];
+						sLinePos[1] = bStarolinePos[1];
+						if (PolishEXE) stream.Position = 0x0000B7B7;
+						else           stream.Position = 0x0000B6C7;
+						stream.Write(sLinePos, 0x00000000, sLinePos.Length);
+						if (PolishEXE) stream.Position = 0x0000BB5C;
+						else           stream.Position = 0x0000BA6C;
+						stream.Write(sLinePos, 0x00000000, sLinePos.Length);
 					
-					sLineScreen = new byte[2];
-					sLineScreen[0] = bStarolineScreen[0];
-					sLineScreen[1] = bStarolineScreen[1];
-					if (PolishEXE) stream.Position = 0x0000B7CA;
-					else           stream.Position = 0x0000B6DA;
-					stream.Write(sLineScreen, 0x00000000, sLineScreen.Length);
-					if (PolishEXE) stream.Position = 0x0000BB73;
-					else           stream.Position = 0x0000BA83;
-					stream.Write(sLineScreen, 0x00000000, sLineScreen.Length);
+						sLineScreen = new byte[2];
+						sLineScreen[0] = bStarolineScreen[0];
+						sLineScreen[1] = bStarolineScreen[1];
+						if (PolishEXE) stream.Position = 0x0000B7CA;
+						else           stream.Position = 0x0000B6DA;
+						stream.Write(sLineScreen, 0x00000000, sLineScreen.Length);
+						if (PolishEXE) stream.Position = 0x0000BB73;
+						else           stream.Position = 0x0000BA83;
+						stream.Write(sLineScreen, 0x00000000, sLineScreen.Length);
 					
-					unScale = new byte[4];
-					unScale[0] = bLegacyLetterbox[0];
-					unScale[1] = bLegacyLetterbox[1];
-					unScale[2] = bLegacyLetterbox[2];
-					unScale[3] = bLegacyLetterbox[3];
-					if (PolishEXE) stream.Position = 0x003557A0;
-					else           stream.Position = 0x00355788;
-					stream.Write(unScale, 0x00000000, unScale.Length);
-					#endregion unpatch HRM
-				}
-				// Only names listed in HRMfiles and InterfaceFiles are deleted, and absent files
-				// are skipped. An empty list gives one empty name, which only matches if Override\
-				// itself were a file.
-				char[] delimiters = new char[] {','};
-				string[] HRMJFile = HRMfiles.Split(delimiters);/* удалить файлы HRM */
-				foreach (string s in HRMJFile)
-				{
-					if (File.Exists(System.Windows.Forms.Application.StartupPath+"\\Override\\"+s))
-						File.Delete(System.Windows.Forms.Application.StartupPath+"\\Override\\"+s);
-				}
-				string[] InterfaceFile = InterfaceFiles.Split(delimiters);/* удалить файлы интерфейса */
-				foreach (string s in InterfaceFile)
-				{
-					if (File.Exists(System.Windows.Forms.Application.StartupPath+"\\Override\\"+s))
-						File.Delete(System.Windows.Forms.Application.StartupPath+"\\Override\\"+s);
-				}
-				#endregion unpatch exe
+						unScale = new byte[4];
+						unScale[0] = bLegacyLetterbox[0];
+						unScale[1] = bLegacyLetterbox[1];
+						unScale[2] = bLegacyLetterbox[2];
+						unScale[3] = bLegacyLetterbox[3];
+						if (PolishEXE) stream.Position = 0x003557A0;
+						else           stream.Position = 0x00355788;
+						stream.Write(unScale, 0x00000000, unScale.Length);
+						#endregion unpatch HRM
+					}
+					// Only names listed in HRMfiles and InterfaceFiles are deleted, and absent files
+					// are skipped. An empty list gives one empty name, which only matches if Override\
+					// itself were a file.
+					char[] delimiters = new char[] {','};
+					string[] HRMJFile = HRMfiles.Split(delimiters);/* удалить файлы HRM */
+					foreach (string s in HRMJFile)
+					{
+						if (File.Exists(System.Windows.Forms.Application.StartupPath+"\\Override\\"+s))
+							File.Delete(System.Windows.Forms.Application.StartupPath+"\\Override\\"+s);
+					}
+					string[] InterfaceFile = InterfaceFiles.Split(delimiters);/* удалить файлы интерфейса */
+					foreach (string s in InterfaceFile)
+					{
+						if (File.Exists(System.Windows.Forms.Application.StartupPath+"\\Override\\"+s))
+							File.Delete(System.Windows.Forms.Application.StartupPath+"\\Override\\"+s);
+					}
+					#endregion unpatch exe
 				
-				settings["Options"]["Exe patched"] = "0";
-				SaveConfig(Application.StartupPath+"\\swconfig.ini",settings);
-				patched = 0;
-				MessageBox.Show("Исполняемый файл возвращён в изначальный вид!");
+					settings["Options"]["Exe patched"] = "0";
+					SaveConfig(Application.StartupPath+"\\swconfig.ini",settings);
+					patched = 0;
+					MessageBox.Show("Исполняемый файл возвращён в изначальный вид!");
+				}
+				else MessageBox.Show("Файл swkotor.exe не найден, изменения не были отменены!","Ошибка",MessageBoxButtons.OK,MessageBoxIcon.Error);
 			}
-			else MessageBox.Show("Файл swkotor.exe не найден, изменения не были отменены!","Ошибка",MessageBoxButtons.OK,MessageBoxIcon.Error);
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
 		}
 
 		protected override void Dispose(bool disposing)

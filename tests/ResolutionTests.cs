@@ -21,14 +21,18 @@ public class ResolutionTests
 
 	static string Patched => Game.Ini("swconfig.ini")["Options"]["Exe patched"];
 
-	/// <summary>"Другое..." in the main list, then 16:9 and 1920 x 1080 in the dialog, and Применить.</summary>
-	static void Apply1920x1080(Window window)
+	/// <summary>Another handle on swkotor.exe, which keeps the editor from opening it for writing.</summary>
+	static Stream Lock() => File.Open(Game.PathOf("swkotor.exe"), FileMode.Open, FileAccess.Read, FileShare.Read);
+
+	/// <summary>"Другое..." in the main list, then 16:9 and 1920 x 1080 in the dialog, and Применить (with the exe locked if asked).</summary>
+	static void Apply1920x1080(Window window, bool locked = false)
 	{
 		window.Pick("ComboScreenResolution", 5);
 		Form dialog = Window.Dialog("Resolution");
 		Window.Pick(dialog, "ComboAspectRatio", 1);
 		Window.Pick(dialog, "ComboScreenResolution", 6);
-		Window.Press(dialog, "BtnOk");
+		using (locked ? Lock() : null)
+			Window.Press(dialog, "BtnOk");
 	}
 
 	[Fact]
@@ -91,6 +95,18 @@ public class ResolutionTests
 		Assert.Equal("0", Patched);
 		Assert.False(Directory.Exists(Game.PathOf("Override")));
 
+		// a locked exe is reported and leaves swkotor.ini as it was
+		Game.Reset();
+		WriteExe(Rich);
+		using (Window window = new Window())
+		{
+			Apply1920x1080(window, true);
+			Assert.NotEqual("Готово!", Window.Answer("OK"));
+			Window.Press(Window.Dialog("Resolution"), "BtnCancel");
+		}
+		Assert.Equal("1024", Game.Graphics("Width"));
+		Assert.Equal("0", Patched);
+
 		// with no swconfig.ini the error shows and the dialog still opens
 		Game.Reset();
 		using (Window window = new Window())
@@ -131,6 +147,9 @@ public class ResolutionTests
 			Window.Wait(() => window.Get<ComboBox>("ComboScreenResolution").SelectedIndex == 6);
 			window.Pick("ComboScreenResolution", 6);
 			Form dialog = Window.Dialog("Resolution");
+			using (Lock())
+				Window.Press(dialog, "BtnCancelPatches");
+			Assert.DoesNotContain("возвращён", Window.Answer("OK"));
 			Window.Press(dialog, "BtnCancelPatches");
 			Assert.Contains("возвращён", Window.Answer("OK"));
 			Window.Press(dialog, "BtnCancel");
