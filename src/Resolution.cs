@@ -42,8 +42,8 @@ namespace KotOR_Settings_Editor
 		private ComboBox ComboAspectRatio;
 		private Button BtnOk;
 		private Button BtnCancel;
-		private CheckBox СheckBoxHRM;
-		private CheckBox СheckBoxLetterbox;
+		private CheckBox CheckBoxHRM;
+		private CheckBox CheckBoxLetterbox;
 		private CheckBox CheckBoxMovies;
 		private ToolTip toolTip;
 		private Button BtnCancelPatches;
@@ -101,7 +101,7 @@ namespace KotOR_Settings_Editor
 			sb.AppendLine("• HD NPC Portraits V2.0 от PixelWright");
 			sb.AppendLine("• HD PC Portraits V1.0 от PixelWright");
 			sb.AppendLine("• HD UI Menu Pack V1.1 от PixelWright");
-			toolTip.SetToolTip(this.СheckBoxHRM, sb.ToString());
+			toolTip.SetToolTip(this.CheckBoxHRM, sb.ToString());
 			
 			#region polish exe
 			// If the four bytes at 0xF8 are not the text "Rich", the alternate offset set is used
@@ -219,17 +219,17 @@ namespace KotOR_Settings_Editor
 			CheckBoxLAA.Checked    = true;
 			CheckBoxMovies.Enabled = true;
 			CheckBoxMovies.Checked = true;
-			СheckBoxHRM.Enabled    = true;
-			СheckBoxHRM.Checked    = true;
+			CheckBoxHRM.Enabled    = true;
+			CheckBoxHRM.Checked    = true;
 			if (ComboAspectRatio.SelectedIndex != 0)
 			{
-				СheckBoxLetterbox.Enabled = true;
-				СheckBoxLetterbox.Checked = true;
+				CheckBoxLetterbox.Enabled = true;
+				CheckBoxLetterbox.Checked = true;
 			}
 			else
 			{
-				СheckBoxLetterbox.Checked = false;
-				СheckBoxLetterbox.Enabled = false;
+				CheckBoxLetterbox.Checked = false;
+				CheckBoxLetterbox.Enabled = false;
 			}
 			BtnOk.Enabled = true;
 		}
@@ -238,14 +238,14 @@ namespace KotOR_Settings_Editor
 		/// Letterbox scaling is written only inside the HRM branch of BtnOk_Click, so it is
 		/// unchecked and locked whenever HRM is off.
 		/// </summary>
-		private void СheckBoxHRM_CheckedChanged(object sender, EventArgs e)
+		private void CheckBoxHRM_CheckedChanged(object sender, EventArgs e)
 		{
-			if (СheckBoxHRM.Checked)
-				СheckBoxLetterbox.Enabled = true;
+			if (CheckBoxHRM.Checked)
+				CheckBoxLetterbox.Enabled = true;
 			else
 			{
-				СheckBoxLetterbox.Checked = false;
-				СheckBoxLetterbox.Enabled = false;
+				CheckBoxLetterbox.Checked = false;
+				CheckBoxLetterbox.Enabled = false;
 			}
 		}
 
@@ -337,7 +337,7 @@ namespace KotOR_Settings_Editor
 							stream.Write(rHeight, 0x00000000, rHeight.Length);
 						}
 
-						if (СheckBoxHRM.Checked)
+						if (CheckBoxHRM.Checked)
 						{
 							// сдвиг комбоэкранов
 							byte[] hPos = BitConverter.GetBytes(65536-width);
@@ -376,7 +376,7 @@ namespace KotOR_Settings_Editor
 							// 1.7778 * 1.75 = 3.1111, so the factor is about 0.3214. The height is
 							// never zero in the lists, so the infinity clamps do not trigger for
 							// them.
-							if (СheckBoxLetterbox.Checked)
+							if (CheckBoxLetterbox.Checked)
 							{
 								//масштабирование леттербокса
 								float letterboxScaling = (float)(1.00000012/(((double)width/(double)height)*1.75));
@@ -630,8 +630,8 @@ namespace KotOR_Settings_Editor
 			this.components = new System.ComponentModel.Container();
 			this.BoxGFX = new System.Windows.Forms.GroupBox();
 			this.CheckBoxLAA = new System.Windows.Forms.CheckBox();
-			this.СheckBoxHRM = new System.Windows.Forms.CheckBox();
-			this.СheckBoxLetterbox = new System.Windows.Forms.CheckBox();
+			this.CheckBoxHRM = new System.Windows.Forms.CheckBox();
+			this.CheckBoxLetterbox = new System.Windows.Forms.CheckBox();
 			this.CheckBoxMovies = new System.Windows.Forms.CheckBox();
 			this.LblScreenResolution = new System.Windows.Forms.Label();
 			this.ComboScreenResolution = new System.Windows.Forms.ComboBox();
@@ -648,8 +648,8 @@ namespace KotOR_Settings_Editor
 			// 
 			this.BoxGFX.BackColor = System.Drawing.Color.Transparent;
 			this.BoxGFX.Controls.Add(this.CheckBoxLAA);
-			this.BoxGFX.Controls.Add(this.СheckBoxHRM);
-			this.BoxGFX.Controls.Add(this.СheckBoxLetterbox);
+			this.BoxGFX.Controls.Add(this.CheckBoxHRM);
+			this.BoxGFX.Controls.Add(this.CheckBoxLetterbox);
 			this.BoxGFX.Controls.Add(this.CheckBoxMovies);
 			this.BoxGFX.Controls.Add(this.LblScreenResolution);
 			this.BoxGFX.Controls.Add(this.ComboScreenResolution);
@@ -675,29 +675,29 @@ namespace KotOR_Settings_Editor
 					"емах приложение сможет задействовать до 4Гб ОЗУ");
 			this.CheckBoxLAA.UseVisualStyleBackColor = true;
 			// 
-			// СheckBoxHRM
+			// CheckBoxHRM
 			// 
-			this.СheckBoxHRM.AutoSize = true;
-			this.СheckBoxHRM.Enabled = false;
-			this.СheckBoxHRM.Location = new System.Drawing.Point(10, 113);
-			this.СheckBoxHRM.Name = "СheckBoxHRM";
-			this.СheckBoxHRM.Size = new System.Drawing.Size(218, 17);
-			this.СheckBoxHRM.TabIndex = 4;
-			this.СheckBoxHRM.Text = "Интерфейс в выбранном разрешении";
-			this.СheckBoxHRM.UseVisualStyleBackColor = true;
-			this.СheckBoxHRM.CheckedChanged += new System.EventHandler(this.СheckBoxHRM_CheckedChanged);
+			this.CheckBoxHRM.AutoSize = true;
+			this.CheckBoxHRM.Enabled = false;
+			this.CheckBoxHRM.Location = new System.Drawing.Point(10, 113);
+			this.CheckBoxHRM.Name = "CheckBoxHRM";
+			this.CheckBoxHRM.Size = new System.Drawing.Size(218, 17);
+			this.CheckBoxHRM.TabIndex = 4;
+			this.CheckBoxHRM.Text = "Интерфейс в выбранном разрешении";
+			this.CheckBoxHRM.UseVisualStyleBackColor = true;
+			this.CheckBoxHRM.CheckedChanged += new System.EventHandler(this.CheckBoxHRM_CheckedChanged);
 			// 
-			// СheckBoxLetterbox
+			// CheckBoxLetterbox
 			// 
-			this.СheckBoxLetterbox.AutoSize = true;
-			this.СheckBoxLetterbox.Enabled = false;
-			this.СheckBoxLetterbox.Location = new System.Drawing.Point(10, 136);
-			this.СheckBoxLetterbox.Name = "СheckBoxLetterbox";
-			this.СheckBoxLetterbox.Size = new System.Drawing.Size(187, 17);
-			this.СheckBoxLetterbox.TabIndex = 5;
-			this.СheckBoxLetterbox.Text = "Масштабирование леттербокса";
-			this.toolTip.SetToolTip(this.СheckBoxLetterbox, "Масштабировать экранное каше (letterbox) до оригинальных пропорций игры");
-			this.СheckBoxLetterbox.UseVisualStyleBackColor = true;
+			this.CheckBoxLetterbox.AutoSize = true;
+			this.CheckBoxLetterbox.Enabled = false;
+			this.CheckBoxLetterbox.Location = new System.Drawing.Point(10, 136);
+			this.CheckBoxLetterbox.Name = "CheckBoxLetterbox";
+			this.CheckBoxLetterbox.Size = new System.Drawing.Size(187, 17);
+			this.CheckBoxLetterbox.TabIndex = 5;
+			this.CheckBoxLetterbox.Text = "Масштабирование леттербокса";
+			this.toolTip.SetToolTip(this.CheckBoxLetterbox, "Масштабировать экранное каше (letterbox) до оригинальных пропорций игры");
+			this.CheckBoxLetterbox.UseVisualStyleBackColor = true;
 			// 
 			// CheckBoxMovies
 			// 
