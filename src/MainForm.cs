@@ -1413,72 +1413,72 @@ namespace KotOR_Settings_Editor
 						{
 							using (System.IO.Stream fs = System.IO.File.Open(Application.StartupPath + "\\swkotor.exe", System.IO.FileMode.Open))
 							{
-								byte[] NewWidthFOV = BitConverter.GetBytes(15);
-								byte[] NewWidthFOV2 = new byte[1] { NewWidthFOV[0] }; //FOV
+								byte[] LAA = BitConverter.GetBytes(15);
+								byte[] laa = new byte[1] { LAA[0] }; //LAA
 								fs.Position = 2342;
-								fs.Write(NewWidthFOV2, 0, NewWidthFOV2.Length);
-								byte[] ResWidth = BitConverter.GetBytes(640);
-								byte[] ResWidth1 = BitConverter.GetBytes(800);
-								byte[] ResWidth1i = null;
-								byte[] ResWidth2 = BitConverter.GetBytes(1024);
-								byte[] ResWidth2i = null;
-								byte[] ResWidth3 = BitConverter.GetBytes(600);
-								byte[] ResWidth3i = null;
-								byte[] ResWidth4 = BitConverter.GetBytes(480);
-								byte[] ResWidth5 = BitConverter.GetBytes(5);
-								byte[] ResWidth5i = new byte[1] { ResWidth5[0] };
-								byte[] ResWidth6 = BitConverter.GetBytes(1600);
-								byte[] ResWidth6i = null;
-								ResWidth1i = new byte[2] { ResWidth1[0], ResWidth1[1] }; //800
+								fs.Write(laa, 0, laa.Length);
+								byte[] bWidth640 = BitConverter.GetBytes(640);
+								byte[] bWidth800 = BitConverter.GetBytes(800);
+								byte[] rWidth800 = null;
+								byte[] bWidth1024 = BitConverter.GetBytes(1024);
+								byte[] rWidth1024 = null;
+								byte[] bHeight600 = BitConverter.GetBytes(600);
+								byte[] rHeight600 = null;
+								byte[] bHeight480 = BitConverter.GetBytes(480);
+								byte[] bUseWindow = BitConverter.GetBytes(5);
+								byte[] setUseWindow = null;
+								byte[] bMaxWidth = BitConverter.GetBytes(1600);
+								byte[] rMaxWidth = null;
+								rWidth800 = new byte[2] { bWidth800[0], bWidth800[1] }; //800
 								fs.Position = 2034789;
-								fs.Write(ResWidth1i, 0, ResWidth1i.Length);
-								ResWidth2i = new byte[2] { ResWidth2[0], ResWidth2[1] }; //1024
+								fs.Write(rWidth800, 0, rWidth800.Length);
+								rWidth1024 = new byte[2] { bWidth1024[0], bWidth1024[1] }; //1024
 								fs.Position = 2671843;
-								fs.Write(ResWidth2i, 0, ResWidth2i.Length);
-								ResWidth3i = new byte[2] { ResWidth3[0], ResWidth3[1] }; //600
+								fs.Write(rWidth1024, 0, rWidth1024.Length);
+								rHeight600 = new byte[2] { bHeight600[0], bHeight600[1] }; //600
 								fs.Position = 2034799;
-								fs.Write(ResWidth3i, 0, ResWidth3i.Length);
-								ResWidth5i = new byte[1] { ResWidth5[0] }; //5
+								fs.Write(rHeight600, 0, rHeight600.Length);
+								setUseWindow = new byte[1] { bUseWindow[0] }; //5
 								fs.Position = 2671860;
-								fs.Write(ResWidth5i, 0, ResWidth5i.Length);
-								ResWidth6i = new byte[2] { ResWidth6[0], ResWidth6[1] }; //1600
+								fs.Write(setUseWindow, 0, setUseWindow.Length);
+								rMaxWidth = new byte[2] { bMaxWidth[0], bMaxWidth[1] }; //1600
 								fs.Position = 2671866;
-								fs.Write(ResWidth6i, 0, ResWidth6i.Length);
-								byte[] ResWidthFFi = null;
-								byte[] ResWidthFFi2 = null;
-								ResWidthFFi = new byte[2] { ResWidth[0], ResWidth[1] };
+								fs.Write(rMaxWidth, 0, rMaxWidth.Length);
+								byte[] rWidth640 = null;
+								byte[] rHeight480 = null;
+								rWidth640 = new byte[2] { bWidth640[0], bWidth640[1] };
 								fs.Position = 15724;
-								fs.Write(ResWidthFFi, 0, ResWidthFFi.Length); //WIDTH
+								fs.Write(rWidth640, 0, rWidth640.Length); //WIDTH
 								fs.Position = 2054971;
-								fs.Write(ResWidthFFi, 0, ResWidthFFi.Length); //WIDTH
-								ResWidthFFi2 = new byte[2] { ResWidth4[0], ResWidth4[1] };
+								fs.Write(rWidth640, 0, rWidth640.Length); //WIDTH
+								rHeight480 = new byte[2] { bHeight480[0], bHeight480[1] };
 								fs.Position = 15736;
-								fs.Write(ResWidthFFi2, 0, ResWidthFFi2.Length); //HEIGHT
+								fs.Write(rHeight480, 0, rHeight480.Length); //HEIGHT
 								fs.Position = 2054979;
-								fs.Write(ResWidthFFi2, 0, ResWidthFFi2.Length); //HEIGHT
-								byte[] ResWidthFF = BitConverter.GetBytes(64896);
-								byte[] ResWidthFF2 = BitConverter.GetBytes(65056);
-								byte[] ResWidthFFWi = null;
-								byte[] ResWidthFFWi2 = null;
-								byte[] g_fAspectRatio = BitConverter.GetBytes(1054567865);
-								byte[] g_fAspectRatioi = null;
+								fs.Write(rHeight480, 0, rHeight480.Length); //HEIGHT
+								byte[] bHPos640 = BitConverter.GetBytes(64896);
+								byte[] bVPos480 = BitConverter.GetBytes(65056);
+								byte[] hScreen640 = null;
+								byte[] vScreen480 = null;
+								byte[] bLegacyLetterbox = BitConverter.GetBytes(1054567865);
+								byte[] unScale = null;
 								fs.Position = 43621;
-								fs.Write(ResWidthFFi, 0, ResWidthFFi.Length); //WIDTH
+								fs.Write(rWidth640, 0, rWidth640.Length); //WIDTH
 								fs.Position = 43653;
-								fs.Write(ResWidthFFi2, 0, ResWidthFFi2.Length); //HEIGHT
-								ResWidthFFWi = new byte[2] { ResWidthFF[0], ResWidthFF[1] };
+								fs.Write(rHeight480, 0, rHeight480.Length); //HEIGHT
+								hScreen640 = new byte[2] { bHPos640[0], bHPos640[1] };
 								fs.Position = 46791;
-								fs.Write(ResWidthFFWi, 0, ResWidthFFWi.Length);
+								fs.Write(hScreen640, 0, hScreen640.Length);
 								fs.Position = 47724;
-								fs.Write(ResWidthFFWi, 0, ResWidthFFWi.Length);
-								ResWidthFFWi2 = new byte[2] { ResWidthFF2[0], ResWidthFF2[1] };
+								fs.Write(hScreen640, 0, hScreen640.Length);
+								vScreen480 = new byte[2] { bVPos480[0], bVPos480[1] };
 								fs.Position = 46810;
-								fs.Write(ResWidthFFWi2, 0, ResWidthFFWi2.Length);
+								fs.Write(vScreen480, 0, vScreen480.Length);
 								fs.Position = 47747;
-								fs.Write(ResWidthFFWi2, 0, ResWidthFFWi2.Length);
-								g_fAspectRatioi = new byte[4] { g_fAspectRatio[0], g_fAspectRatio[1], g_fAspectRatio[2], g_fAspectRatio[3] };
+								fs.Write(vScreen480, 0, vScreen480.Length);
+								unScale = new byte[4] { bLegacyLetterbox[0], bLegacyLetterbox[1], bLegacyLetterbox[2], bLegacyLetterbox[3] };
 								fs.Position = 3495816;
-								fs.Write(g_fAspectRatioi, 0, g_fAspectRatioi.Length);
+								fs.Write(unScale, 0, unScale.Length);
 							}
 							char[] delimiterChars = { ',' };
 							string[] tmpfiles = HRMfiles.Split(delimiterChars);

@@ -539,10 +539,10 @@ namespace KotOR_Settings_Editor
 						stream.Write(rHeight480, 0x00000000, rHeight480.Length);
 						#endregion unpatch movies
 						#region unpatch HRM
-						byte[] bStarolinePos = BitConverter.GetBytes(64896);
-						byte[] bStarolineScreen = BitConverter.GetBytes(65056);
-						byte[] sLinePos = null;
-						byte[] sLineScreen = null;
+						byte[] bHPos640 = BitConverter.GetBytes(64896);
+						byte[] bVPos480 = BitConverter.GetBytes(65056);
+						byte[] hScreen640 = null;
+						byte[] vScreen480 = null;
 					
 						// These are the raw bytes of the restored letterbox float, written back as a
 						// 4-byte int.
@@ -556,25 +556,25 @@ namespace KotOR_Settings_Editor
 						else           stream.Position = 0x0000AA85;
 						stream.Write(rHeight480, 0x00000000, rHeight480.Length);
 					
-						sLinePos = new byte[2];
-						sLinePos[0] = bStarolinePos[0];
-						sLinePos[1] = bStarolinePos[1];
+						hScreen640 = new byte[2];
+						hScreen640[0] = bHPos640[0];
+						hScreen640[1] = bHPos640[1];
 						if (PolishEXE) stream.Position = 0x0000B7B7;
 						else           stream.Position = 0x0000B6C7;
-						stream.Write(sLinePos, 0x00000000, sLinePos.Length);
+						stream.Write(hScreen640, 0x00000000, hScreen640.Length);
 						if (PolishEXE) stream.Position = 0x0000BB5C;
 						else           stream.Position = 0x0000BA6C;
-						stream.Write(sLinePos, 0x00000000, sLinePos.Length);
+						stream.Write(hScreen640, 0x00000000, hScreen640.Length);
 					
-						sLineScreen = new byte[2];
-						sLineScreen[0] = bStarolineScreen[0];
-						sLineScreen[1] = bStarolineScreen[1];
+						vScreen480 = new byte[2];
+						vScreen480[0] = bVPos480[0];
+						vScreen480[1] = bVPos480[1];
 						if (PolishEXE) stream.Position = 0x0000B7CA;
 						else           stream.Position = 0x0000B6DA;
-						stream.Write(sLineScreen, 0x00000000, sLineScreen.Length);
+						stream.Write(vScreen480, 0x00000000, vScreen480.Length);
 						if (PolishEXE) stream.Position = 0x0000BB73;
 						else           stream.Position = 0x0000BA83;
-						stream.Write(sLineScreen, 0x00000000, sLineScreen.Length);
+						stream.Write(vScreen480, 0x00000000, vScreen480.Length);
 					
 						unScale = new byte[4];
 						unScale[0] = bLegacyLetterbox[0];
@@ -590,8 +590,8 @@ namespace KotOR_Settings_Editor
 					// are skipped. An empty list gives one empty name, which only matches if Override\
 					// itself were a file.
 					char[] delimiters = new char[] {','};
-					string[] HRMJFile = HRMfiles.Split(delimiters);/* удалить файлы HRM */
-					foreach (string s in HRMJFile)
+					string[] HRMFile = HRMfiles.Split(delimiters);/* удалить файлы HRM */
+					foreach (string s in HRMFile)
 					{
 						if (File.Exists(System.Windows.Forms.Application.StartupPath+"\\Override\\"+s))
 							File.Delete(System.Windows.Forms.Application.StartupPath+"\\Override\\"+s);
