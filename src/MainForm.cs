@@ -640,15 +640,15 @@ namespace KotOR_Settings_Editor
             }
             if(firstRun == 1)
             {
-                ManagementObjectSearcher Search = new ManagementObjectSearcher("SELECT * FROM Win32_VideoController");
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_VideoController");
                 string graphics = string.Empty;
-                foreach (ManagementObject Objec in Search.Get())
+                foreach (ManagementObject controller in searcher.Get())
                 {
-                    foreach (PropertyData PC in Objec.Properties)
+                    foreach (PropertyData property in controller.Properties)
                     {
-                        if (PC.Name == "Description")
+                        if (property.Name == "Description")
                         {
-                            graphics = PC.Value.ToString();
+                            graphics = property.Value.ToString();
                             string[] tmp = graphics.Split(' ');
                             if (tmp[0] == "AMD")
                             {
@@ -705,10 +705,10 @@ namespace KotOR_Settings_Editor
 		{
             if (ParsingCompleted == true)
             {
-                FileIniDataParser config1 = new FileIniDataParser();
-                Encoding cfg1 = new UTF8Encoding(false);
-                config1.Parser.Configuration.AssigmentSpacer = "";
-                config1.WriteFile(iniName, iniData, cfg1);
+                FileIniDataParser iniparser = new FileIniDataParser();
+                Encoding Utf8WithoutBom = new UTF8Encoding(false);
+                iniparser.Parser.Configuration.AssigmentSpacer = "";
+                iniparser.WriteFile(iniName, iniData, Utf8WithoutBom);
             }
 		}
 		private void TglAllowSoftShadows_CheckedChanged(object sender, EventArgs e)
