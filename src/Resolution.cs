@@ -379,7 +379,7 @@ namespace KotOR_Settings_Editor
 							if (CheckBoxLetterbox.Checked)
 							{
 								//масштабирование леттербокса
-								float letterboxScaling = (float)(1.00000012/(((double)width/(double)height)*1.75));
+								float letterboxScaling = (float)(1.00000012/(((double)width/height)*1.75));
 								if (float.IsPositiveInfinity(letterboxScaling)) letterboxScaling = float.MaxValue;
 								else if (float.IsNegativeInfinity(letterboxScaling)) letterboxScaling = float.MinValue;
 								// All four bytes of the float are written, unlike the two-byte
